@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+
+namespace QuaneLin.DLP.Dialogs {
+    public partial class EnterDescriptionForm : XtraForm {
+        /// <summary>
+        /// Shows the form modally. Description holds the typed text only on OK and is empty
+        /// otherwise.
+        /// </summary>
+        public static DialogResult Execute(IWin32Window owner, out string description)
+        {
+            var form = new EnterDescriptionForm();
+
+            var DialogResult = form.ShowDialog(owner);
+            description = (DialogResult == DialogResult.OK ? form.teDescription.Text : string.Empty);
+            return DialogResult;
+        }
+    }
+}
