@@ -38,10 +38,8 @@ namespace QuaneLin.DLPClasses
                     // an empty list.
                     obj = new List<DLPMessage>();
                 }
-                // If the payload is some other allowed type, such as a lone string, Messages keeps
-                // its default of null.
-                if (obj is List<DLPMessage>)
-                    Messages = obj as List<DLPMessage>;
+                // Some other allowed type, such as a lone string, also gives an empty list.
+                Messages = obj as List<DLPMessage> ?? new List<DLPMessage>();
             }
             catch (Exception ex)
             {

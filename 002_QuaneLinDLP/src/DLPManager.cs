@@ -160,12 +160,12 @@ namespace QuaneLin.DLP {
                 }
                 // Folder messages only update the session and never enter the list or the count.
                 // Empty text keeps the previous folder.
-                if(message.Type == DLPClasses.DLPMessage.MessageAdvanced.LogsFolder) {
+                if(message.Type == Constants.DLPMessageType.LogsFolderUpdated) {
                   if(!string.IsNullOrEmpty(message.MessageText))
                     session.LogsFolder = message.MessageText;
                   continue;
                 }
-                if(message.Type == DLPClasses.DLPMessage.MessageAdvanced.ApplicationName) {
+                if(message.Type == Constants.DLPMessageType.InitMessage) {
                   session.Name = message.MessageText;
                 }
                 // Fallback name from the tag and local time, set once. A later ApplicationName
@@ -191,7 +191,7 @@ namespace QuaneLin.DLP {
               }
               // Runs after the message is added and the lock is released, so the snapshot includes
               // the message that triggered it.
-              if(message.Type == DLPClasses.DLPMessage.MessageAdvanced.Snapshot)
+              if(message.Type == Constants.DLPMessageType.Error)
                 this.AddSnapshot(0/*          Error detected                            */, message.Message,
                     message.SessionID);
             }

@@ -352,7 +352,7 @@ namespace QuaneLin.DLP
 
             if (!ceShowInfo.Checked)
             {
-                messages = messages.Where(m => m.Type != DLPMessageType.LOGGER_DLP_INFORMATION);
+                messages = messages.Where(m => m.Type != Constants.DLPMessageType.Info);
             }
 
             if (!string.IsNullOrEmpty(teTagFilter.Text))
@@ -441,7 +441,7 @@ namespace QuaneLin.DLP
             {
                 // The query is materialised here so the snapshot grid holds a fixed list. Line 400
                 // alone would leave a deferred query.
-                messages = messages.Where(m => m.Type != DLPMessageType.LOGGER_DLP_INFORMATION).ToList();
+                messages = messages.Where(m => m.Type != Constants.DLPMessageType.Info).ToList();
             }
 
             if (!string.IsNullOrEmpty(teTagFilterSnapshotMessages.Text))
@@ -790,8 +790,6 @@ namespace QuaneLin.DLP
 
                     foreach (var message in snapshot.Messages)
                     {
-                        // The file uses the 24-hour "HH". The grid columns use "hh", a 12-hour
-                        // clock without AM/PM.
                         var time = message.DateTime.ToString("HH:mm:ss.fff");
 
                         file.WriteLine("{0} {1} {2}", time, message.TypeText, message.Message);
@@ -1192,7 +1190,7 @@ namespace QuaneLin.DLP
             this.gcSnapshotMessagesDateTime.AppearanceHeader.Options.UseTextOptions = true;
             this.gcSnapshotMessagesDateTime.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             resources.ApplyResources(this.gcSnapshotMessagesDateTime, "gcSnapshotMessagesDateTime");
-            this.gcSnapshotMessagesDateTime.DisplayFormat.FormatString = "hh:mm:ss.fff";
+            this.gcSnapshotMessagesDateTime.DisplayFormat.FormatString = "HH:mm:ss.fff";
             this.gcSnapshotMessagesDateTime.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
             this.gcSnapshotMessagesDateTime.FieldName = "DateTime";
             this.gcSnapshotMessagesDateTime.Name = "gcSnapshotMessagesDateTime";
@@ -1346,7 +1344,7 @@ namespace QuaneLin.DLP
             this.gcMessageDateTime.AppearanceHeader.Options.UseTextOptions = true;
             this.gcMessageDateTime.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             resources.ApplyResources(this.gcMessageDateTime, "gcMessageDateTime");
-            this.gcMessageDateTime.DisplayFormat.FormatString = "hh:mm:ss.fff";
+            this.gcMessageDateTime.DisplayFormat.FormatString = "HH:mm:ss.fff";
             this.gcMessageDateTime.DisplayFormat.FormatType = DevExpress.Utils.FormatType.DateTime;
             this.gcMessageDateTime.FieldName = "DateTime";
             this.gcMessageDateTime.Name = "gcMessageDateTime";
