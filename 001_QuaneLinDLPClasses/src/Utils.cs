@@ -105,8 +105,10 @@ namespace QuaneLin.DLPClasses
             var handles = new System.Collections.Generic.List<IntPtr>();
 
             foreach (ProcessThread thread in Process.GetProcessById(processId).Threads)
-                EnumThreadWindows(thread.Id,
-                    (hWnd, lParam) => { handles.Add(hWnd); return true; }, IntPtr.Zero);
+                // Mono lists another process's threads as null entries, which name no windows.
+                if (thread != null)
+                    EnumThreadWindows(thread.Id,
+                        (hWnd, lParam) => { handles.Add(hWnd); return true; }, IntPtr.Zero);
 
             return handles;
         }

@@ -84,6 +84,16 @@ namespace QuaneLin.DLP {
       }
     }
 
+    public bool RemoveSnapshot(DLPSnapshot snapshot) {
+      var needUnlock = false;
+      try {
+        Monitor.Enter(_snapshots, ref needUnlock);
+        return this._snapshots.Remove(snapshot);
+      } finally {
+        if(needUnlock) Monitor.Exit(_snapshots);
+      }
+    }
+
     #endregion
 
     #region private

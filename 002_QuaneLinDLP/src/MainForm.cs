@@ -398,7 +398,9 @@ namespace QuaneLin.DLP
                         _snapshots = _dlpManager.GetSnapshots();
                         _isNeedUpdateSnapshots = true;
 
-                        UpdateSnapshots();
+                        // Filled even while the Snapshots tab is hidden, so that the new row can
+                        // be focused.
+                        FillSnapshots();
                         // The new snapshot is assumed to be last in the list returned by the
                         // manager, so focus moves to the last row.
                         gvSnapshots.FocusedRowHandle = gvSnapshots.RowCount - 1;
@@ -605,8 +607,9 @@ namespace QuaneLin.DLP
 
             if (XtraMessageBox.Show(this, Properties.Resources.QUESTION_DELETE_SNAPSHOT, Text, MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
-                // The snapshot is removed only from this form's list. The next OnCommonListUpdated
-                // reloads the list from the manager.
+                // The snapshot is removed from the manager too, so the next OnCommonListUpdated
+                // does not bring it back.
+                _dlpManager.RemoveSnapshot(SelectedSnapshot);
                 _snapshots.Remove(SelectedSnapshot);
                 _isNeedUpdateSnapshots = true;
 
