@@ -527,11 +527,11 @@ namespace QuaneLin.DLP
             // keep the drive prefix (e.g. "C:") intact
             var drivePrefix = folderPath.Length > 1 && folderPath[1] == ':' ? folderPath.Substring(0, 2) : string.Empty;
             // Only the first two characters are kept when they form a drive prefix such as "C:".
-            // Any other ':' would make the path invalid, so it becomes '_', as do '/', '*', '?',
-            // '<', '>' and '|'. Backslashes are left alone, so folder separators survive. For
+            // Any other ':' would make the path invalid, so it becomes '_', as do '*', '?', '<',
+            // '>' and '|'. Backslashes and slashes are left alone, so folder separators survive. For
             // example, "C:\Logs\a:b?c" becomes "C:\Logs\a_b_c". A path without a drive prefix,
             // such as a UNC path, is cleaned over its whole length.
-            return drivePrefix + folderPath.Substring(drivePrefix.Length).Replace("/", "_").Replace(":", "_").Replace("*", "_").Replace("?", "_").Replace("<", "_").Replace(">", "_").Replace("|", "_"); 
+            return drivePrefix + folderPath.Substring(drivePrefix.Length).Replace(":", "_").Replace("*", "_").Replace("?", "_").Replace("<", "_").Replace(">", "_").Replace("|", "_"); 
         }
 
         private static void ShowError(string text)
