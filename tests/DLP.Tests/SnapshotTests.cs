@@ -126,7 +126,7 @@ namespace QuaneLin.DLP.Tests
             var folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             var report = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("EXPLORER_STANDIN_LOG", report);
-            Environment.SetEnvironmentVariable("PATH", Path.GetFullPath("../../../../../stubs/explorer") + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(Top, "stubs/explorer") + ":" + Environment.GetEnvironmentVariable("PATH"));
             using (var dlp = new Dlp())
             {
                 var create = dlp.Get<SimpleButton>("sbCreateLogFile");

@@ -50,6 +50,8 @@ namespace QuaneLin.DLP.Tests
 
     static class Ui
     {
+        public static readonly string Top = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+
         public static void Sta(Action body)
         {
             Exception error = null;
@@ -119,9 +121,11 @@ namespace QuaneLin.DLP.Tests
 
         public static void Click(Form form, string text) => Find<Button>(form, b => b.Text == text).PerformClick();
 
+        public static void Raise(object target, string method, EventArgs e) =>
+            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e });
+
         public static void Mouse(Control control, string what, int x, int y) =>
-            typeof(Control).GetMethod("On" + what, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            Raise(control, "On" + what, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
 
         // A point inside the cell of that row and column
         public static System.Drawing.Point CellPoint(GridView view, GridColumn column, int row)
