@@ -138,19 +138,7 @@ namespace DevExpress.XtraEditors
     {
         public XtraForm()
         {
-            UserLookAndFeel.Default.StyleChanged += OnStyleChanged;
-            OnStyleChanged(null, EventArgs.Empty);
-        }
-
-        private void OnStyleChanged(object sender, EventArgs e)
-        {
-            BackColor = UserLookAndFeel.Default.BackColor;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            UserLookAndFeel.Default.StyleChanged -= OnStyleChanged;
-            base.Dispose(disposing);
+            UserLookAndFeel.Default.Follow(this);
         }
     }
 
@@ -356,6 +344,10 @@ namespace DevExpress.XtraTab
 
     public class XtraTabPage : TabPage
     {
+        public XtraTabPage()
+        {
+            UserLookAndFeel.Default.Follow(this);
+        }
     }
 }
 
@@ -409,6 +401,15 @@ namespace DevExpress.LookAndFeel
         }
 
         public event EventHandler StyleChanged;
+
+        // The control takes the colours of the current skin, now and whenever it changes
+        internal void Follow(Control control)
+        {
+            EventHandler apply = (sender, e) => control.BackColor = BackColor;
+            StyleChanged += apply;
+            control.Disposed += (sender, e) => StyleChanged -= apply;
+            apply(this, EventArgs.Empty);
+        }
 
         // The Windows XP theme, or an unknown skin, draws in the system's colours
         internal Color BackColor
