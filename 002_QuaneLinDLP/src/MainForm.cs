@@ -899,6 +899,9 @@ namespace QuaneLin.DLP
             if (disposing && (components != null))
             {
                 components.Dispose();
+                // Mono's NotifyIcon(IContainer) does not join the container; left to its
+                // finalizer, a visible icon hangs or crashes the exit.
+                notifyIcon.Dispose();
             }
             base.Dispose(disposing);
         }

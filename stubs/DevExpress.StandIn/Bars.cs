@@ -118,7 +118,11 @@ namespace DevExpress.XtraBars
                 var menuItem = new ToolStripMenuItem(item.Caption);
                 if (item.ItemAppearance.Normal.Options.UseFont && item.ItemAppearance.Normal.Font != null)
                     menuItem.Font = item.ItemAppearance.Normal.Font;
-                menuItem.Click += (sender, e) => item.PerformClick();
+                menuItem.Click += (sender, e) =>
+                {
+                    _menu.Close();
+                    item.PerformClick();
+                };
                 _menu.Items.Add(menuItem);
             }
             _menu.Show(point);
