@@ -464,10 +464,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, GridControl.ClientSize.Width - 1, GridControl.ClientSize.Height - 1);
         }
 
+        // Text is centred without an appearance, and aligned as the appearance's text options say
         private static void DrawText(Graphics graphics, string text, Font font, Rectangle bounds, Color color, AppearanceObject appearance)
         {
-            var alignment = appearance != null && !appearance.Options.UseTextOptions ? HorzAlignment.Near
-                : appearance?.TextOptions.HAlignment ?? HorzAlignment.Center;
+            var alignment = appearance == null ? HorzAlignment.Center
+                : appearance.Options.UseTextOptions ? appearance.TextOptions.HAlignment : HorzAlignment.Near;
             var flags = TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix
                 | (alignment == HorzAlignment.Center ? TextFormatFlags.HorizontalCenter : alignment == HorzAlignment.Far ? TextFormatFlags.Right : TextFormatFlags.Left);
             TextRenderer.DrawText(graphics, text, font, Rectangle.Inflate(bounds, -3, 0), color, flags);
