@@ -115,9 +115,20 @@ namespace QuaneLin.DLP.Tests
             timer.Start();
         }
 
-        public static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control =>
-            parent.Controls.Cast<Control>().SelectMany(c => new[] { c as T }.Concat(new[] { Find(c, match) }))
-                .FirstOrDefault(c => c != null && (match == null || match(c)));
+        // The first control of that type below parent, depth first, that matches
+        public static T Find<T>(Control parent, Func<T, bool> match = null) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                var found = child as T;
+                if (found != null && (match == null || match(found)))
+                    return found;
+                found = Find(child, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
 
         public static void Click(Form form, string text) => Find<Button>(form, b => b.Text == text).PerformClick();
 
