@@ -1409,7 +1409,10 @@ namespace QuaneLin.DLP
             // 
             resources.ApplyResources(this.notifyIcon, "notifyIcon");
             this.notifyIcon.DoubleClick += new System.EventHandler(this.notifyIcon_DoubleClick);
-            this.notifyIcon.MouseClick += new System.Windows.Forms.MouseEventHandler(this.notifyIcon_MouseClick);
+            // MouseUp rather than MouseClick: Mono's NotifyIcon raises no MouseClick any more once the
+            // icon was double-clicked (it never clears its double-click flag), and the tray menu is
+            // opened on the button's release either way.
+            this.notifyIcon.MouseUp += new System.Windows.Forms.MouseEventHandler(this.notifyIcon_MouseClick);
             // 
             // pmTray
             // 

@@ -1,10 +1,12 @@
 // Stand-in for an application that logs to DLP, and an example of 001_QuaneLinDLPClasses in use.
 // Named shared memory is seen only inside one process under Mono, so this program hosts DLP.exe
-// (DLP's own start, on an STA thread) and writes each line typed on standard input as one message
-// of its session, through MMFManager and DLPMessageList, as a logging application does:
-//   I|W|E [tag:] text    an Info, Warning or Error message; the tag defaults to the application name
-//   N name               the application name (InitMessage)
-//   F folder             the session's logs folder (LogsFolderUpdated)
+// (DLP's own start, in an application domain of its own on an STA thread, so that DLP keeps its own
+// product name and settings) and writes each line typed on standard input as one message of its
+// session, through MMFManager and DLPMessageList, as a logging application does:
+//   I|W|E text    an Info, Warning or Error message, the text as written; DLP reads a tag from a
+//                 text like "QuaneLin.X.Y: text", else shows the application name
+//   N name        begins a new session of an application of that name (InitMessage)
+//   F folder      the session's logs folder (LogsFolderUpdated)
 using System;
 using System.IO;
 using System.Threading;
@@ -18,7 +20,7 @@ namespace QuaneLin.LoggingApplication
         {
             var dlp = new Thread(() =>
             {
-                AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DLP.exe"));
+                AppDomain.CreateDomain("DLP").ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DLP.exe"));
                 Environment.Exit(0);
             });
             dlp.SetApartmentState(ApartmentState.STA);
@@ -26,27 +28,26 @@ namespace QuaneLin.LoggingApplication
 
             var sessionId = Guid.NewGuid();
             var applicationName = "LoggingApplication";
-            Console.WriteLine("Type 'I|W|E [tag:] text', 'N name' or 'F folder', one message a line.");
+            Console.WriteLine("Type 'I|W|E text', 'N name' or 'F folder', one message a line.");
             string line;
             while ((line = Console.ReadLine()) != null)
             {
                 var parts = line.Trim().Split(new[] { ' ' }, 2);
                 var text = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+                if (parts[0].ToUpperInvariant() == "N")
+                {
+                    sessionId = Guid.NewGuid();
+                    applicationName = text;
+                }
                 var message = new DLPMessage { SessionID = sessionId, Tag = applicationName, DateTime = DateTime.Now, Message = text };
                 switch (parts[0].ToUpperInvariant())
                 {
                     case "I": message.Type = Constants.DLPMessageType.Info; break;
                     case "W": message.Type = Constants.DLPMessageType.Warning; break;
                     case "E": message.Type = Constants.DLPMessageType.Error; break;
-                    case "N": message.Type = Constants.DLPMessageType.InitMessage; applicationName = message.Tag = text; break;
+                    case "N": message.Type = Constants.DLPMessageType.InitMessage; break;
                     case "F": message.Type = Constants.DLPMessageType.LogsFolderUpdated; break;
                     default: Console.WriteLine("Unknown type: " + parts[0]); continue;
-                }
-                var colon = text.IndexOf(':');
-                if (message.Type <= Constants.DLPMessageType.Error && colon > 0 && text.IndexOf(' ') > colon)
-                {
-                    message.Tag = text.Substring(0, colon);
-                    message.Message = text.Substring(colon + 1).Trim();
                 }
                 Console.WriteLine(Write(message) ? "sent" : "not sent");
             }

@@ -62,7 +62,7 @@ namespace QuaneLin.DLP.Tests
                     Assert.False(icon.Visible);
 
                     dlp.Form.Close();
-                    Raise(icon, "OnMouseClick", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
+                    Raise(icon, "OnMouseUp", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
                     var menu = (ContextMenuStrip)typeof(PopupMenu).GetField("_menu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dlp.Get<PopupMenu>("pmTray"));
                     Assert.Equal(new[] { "Show", "-", "Options", "-", "Exit" }, menu.Items.Cast<ToolStripItem>().Select(i => i is ToolStripSeparator ? "-" : i.Text));
                     var closed = false;
