@@ -337,6 +337,18 @@ namespace DevExpress.XtraTab
             }
         }
 
+        // Mono creates this window, and shows the pages, before the form's first layout and at the
+        // pages' default size: their anchored children would be laid out too small, Mono would keep
+        // the distances that it then clamps, and they would outgrow the page (hiding a grid's
+        // scrollbar). The control and its pages get their real size first.
+        protected override void CreateHandle()
+        {
+            Parent?.PerformLayout();
+            foreach (TabPage page in TabPages)
+                page.Bounds = DisplayRectangle;
+            base.CreateHandle();
+        }
+
         void ISupportInitialize.BeginInit() { }
 
         void ISupportInitialize.EndInit() { }

@@ -100,6 +100,10 @@ namespace QuaneLin.DLP.Tests
                 Log(Enumerable.Range(0, 40).Select(i => Msg(a, T.Info, "App", "m" + i)).ToArray());
                 WaitUntil(() => view.RowCount == 40);
                 Assert.Equal(39, view.FocusedRowHandle);
+                // the rows overflow: the grid's scrollbar is shown inside the window, and can go back up
+                var bar = Find<VScrollBar>(view.GridControl);
+                Assert.True(bar.Visible && dlp.Form.RectangleToScreen(dlp.Form.ClientRectangle).Contains(bar.RectangleToScreen(bar.ClientRectangle)));
+                bar.Value = 0;
 
                 var pause = dlp.Get<CheckButton>("cbPause");
                 pause.Checked = true;
@@ -110,6 +114,7 @@ namespace QuaneLin.DLP.Tests
                 pause.Checked = false;
                 Assert.Equal(41, view.RowCount);
                 Assert.Equal("while paused", ((DLPMessage)view.GetRow(view.FocusedRowHandle)).Message);
+                Assert.Equal(bar.Maximum - bar.LargeChange + 1, bar.Value);
             }
         });
 
