@@ -34,18 +34,17 @@ namespace QuaneLin.LoggingApplication
             {
                 var parts = line.Trim().Split(new[] { ' ' }, 2);
                 var text = parts.Length > 1 ? parts[1].Trim() : string.Empty;
-                if (parts[0].ToUpperInvariant() == "N")
-                {
-                    sessionId = Guid.NewGuid();
-                    applicationName = text;
-                }
                 var message = new DLPMessage { SessionID = sessionId, Tag = applicationName, DateTime = DateTime.Now, Message = text };
                 switch (parts[0].ToUpperInvariant())
                 {
                     case "I": message.Type = Constants.DLPMessageType.Info; break;
                     case "W": message.Type = Constants.DLPMessageType.Warning; break;
                     case "E": message.Type = Constants.DLPMessageType.Error; break;
-                    case "N": message.Type = Constants.DLPMessageType.InitMessage; break;
+                    case "N":
+                        message.Type = Constants.DLPMessageType.InitMessage;
+                        message.SessionID = sessionId = Guid.NewGuid();
+                        message.Tag = applicationName = text;
+                        break;
                     case "F": message.Type = Constants.DLPMessageType.LogsFolderUpdated; break;
                     default: Console.WriteLine("Unknown type: " + parts[0]); continue;
                 }
