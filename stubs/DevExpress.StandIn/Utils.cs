@@ -1,6 +1,7 @@
 // Stand-in for the commercial WinForms suite's appearance and tooltip helpers: a small working
 // replacement on System.Windows.Forms with only the members that DLP's forms call.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -122,7 +123,34 @@ namespace DevExpress.Utils
             if (args.Info.Text == _shownText)
                 return;
             _shownText = args.Info.Text;
-            _toolTip.Show(_shownText, _control, _position.X + 12, _position.Y + 18, AutoPopDelay);
+            // Mono neither wraps a tooltip nor keeps it on the screen, so a long message ran off
+            // it: lines are broken at spaces to fit the screen, and the tooltip is moved left, or
+            // above the pointer, where it would not fit.
+            var screen = Screen.FromControl(_control).WorkingArea;
+            var lines = new List<string>();
+            foreach (var line in _shownText.Split('\n'))
+            {
+                var current = string.Empty;
+                foreach (var word in line.Split(' '))
+                {
+                    var longer = current.Length == 0 ? word : current + " " + word;
+                    if (current.Length > 0 && TextRenderer.MeasureText(longer, Control.DefaultFont).Width > screen.Width - 16)
+                    {
+                        lines.Add(current);
+                        longer = word;
+                    }
+                    current = longer;
+                }
+                lines.Add(current);
+            }
+            var text = string.Join("\n", lines);
+            var size = TextRenderer.MeasureText(text, Control.DefaultFont) + new Size(8, 8);
+            var at = _control.PointToScreen(new Point(_position.X + 12, _position.Y + 18));
+            at.X = Math.Max(screen.Left, Math.Min(at.X, screen.Right - size.Width));
+            if (at.Y + size.Height > screen.Bottom)
+                at.Y -= size.Height + 24;
+            at = _control.PointToClient(at);
+            _toolTip.Show(text, _control, at.X, at.Y, AutoPopDelay);
         }
 
         private void Hide()
