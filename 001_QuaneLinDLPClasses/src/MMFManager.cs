@@ -55,7 +55,7 @@ namespace QuaneLin.DLPClasses
         /// </summary>
         public static Mutex CreateOrOpenIsWrittingMutex()
         {
-            Mutex mutex;
+            Mutex mutex = null;
 
             try
             {
@@ -63,6 +63,11 @@ namespace QuaneLin.DLPClasses
                 // Blocks with no timeout until the current holder releases it.
                 mutex.WaitOne();
 
+                return mutex;
+            }
+            catch (AbandonedMutexException)
+            {
+                // The last holder ended without releasing it; the wait still gave this thread ownership.
                 return mutex;
             }
             catch (Exception)
@@ -73,8 +78,15 @@ namespace QuaneLin.DLPClasses
             try
             {
                 // Creating with initial ownership; if another process created it meanwhile,
-                // ownership is not granted and the caller holds no lock.
-                mutex = new Mutex(true, Constants.IsWriteingToMMFMutexName);
+                // ownership is not granted, so this waits for it as above.
+                bool createdNew;
+                mutex = new Mutex(true, Constants.IsWriteingToMMFMutexName, out createdNew);
+                if (!createdNew)
+                    mutex.WaitOne();
+                return mutex;
+            }
+            catch (AbandonedMutexException)
+            {
                 return mutex;
             }
             catch (Exception ex)

@@ -49,6 +49,7 @@ namespace QuaneLin.DLP {
       }
       this._mmf = MMFManager.CreateOrOpenMMF();
       if(this._mmf == null) {
+        this._isWrittingToMMFMutex.ReleaseMutex();
         ShowError(Properties.Resources.MESSAGE_CANNOT_CREATE_MMF);
         return false;
       }
@@ -64,6 +65,7 @@ namespace QuaneLin.DLP {
 
     public void Dispose() {
       // clean up
+      this._timer?.Dispose();
       MMFManager.DisposeMMF(this._mmf);
       MMFManager.CloseIsWrittingMutex(this._isWrittingToMMFMutex);
     }

@@ -38,6 +38,8 @@ namespace QuaneLin.DLP
 
         private bool _isSessionsChanding;
 
+        private Font _underlineFont;
+
         /// <summary>
         /// -1 means that no cell has been cached yet for the tooltip.
         /// </summary>
@@ -827,8 +829,9 @@ namespace QuaneLin.DLP
                     if (!string.IsNullOrEmpty(snapshot.LastSentLogFilePath))
                     {
                         // The underline marks snapshots that already have a written log file,
-                        // matching the hand cursor in gvSnapshots_MouseMove.
-                        e.Appearance.Font = new Font(e.Appearance.Font, FontStyle.Underline);
+                        // matching the hand cursor in gvSnapshots_MouseMove. The font is made once
+                        // and kept until the form is disposed.
+                        e.Appearance.Font = _underlineFont ?? (_underlineFont = new Font(e.Appearance.Font, FontStyle.Underline));
                     }
                 }
             }
@@ -902,6 +905,7 @@ namespace QuaneLin.DLP
                 // Mono's NotifyIcon(IContainer) does not join the container; left to its
                 // finalizer, a visible icon hangs or crashes the exit.
                 notifyIcon.Dispose();
+                _underlineFont?.Dispose();
             }
             base.Dispose(disposing);
         }

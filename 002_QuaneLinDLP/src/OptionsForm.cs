@@ -33,8 +33,15 @@ namespace QuaneLin.DLP
         /// </summary>
         public static DialogResult Execute(IWin32Window owner)
         {
-            var form = new OptionsForm();
-            return form.ShowDialog(owner);
+            using (var form = new OptionsForm())
+            {
+                var result = form.ShowDialog(owner);
+                // The title-bar close box ends the dialog without sbCancel_Click, so any close
+                // but OK restores the skin saved on load.
+                if (result != DialogResult.OK)
+                    Global.SetDefaultSkin(form._skinName);
+                return result;
+            }
         }
 
 
@@ -70,7 +77,7 @@ namespace QuaneLin.DLP
         private void ceSkin_SelectedValueChanged(object sender, EventArgs e)
         {
             // Applies the chosen skin at once as a preview, and the OK path never saves it again.
-            // Only Cancel restores the old skin.
+            // Cancel, or any other close but OK, restores the old skin.
             Global.SetDefaultSkin(ceSkin.SelectedItem.ToString());
         }
 

@@ -77,7 +77,7 @@ namespace QuaneLin.DLP.Tests
         }));
 
         [Fact]
-        public void OptionsPreviewASkinAndCancelRestoresIt() => Sta(() =>
+        public void OptionsPreviewASkinAndCancelOrTheCloseBoxRestoresIt() => Sta(() =>
         {
             using (var dlp = new Dlp())
             {
@@ -99,6 +99,11 @@ namespace QuaneLin.DLP.Tests
                 Assert.Equal(new[] { "<None>", "Sky", "Sand", "Slate" }, items);
                 Assert.Equal(items.Last(i => (string)i != skin), previewed);
                 Assert.Equal(Global.CommonListCapacity.ToString(), shownCapacity);
+                Assert.Equal(skin, Global.GetDefaultSkin());
+
+                // The title-bar close box instead of Cancel
+                WhenOpen("OptionsForm", f => { Find<ComboBoxEdit>(f).SelectedItem = items.Last(i => (string)i != skin); f.Close(); });
+                Assert.Equal(DialogResult.Cancel, OptionsForm.Execute(dlp.Form));
                 Assert.Equal(skin, Global.GetDefaultSkin());
             }
         });

@@ -9,11 +9,12 @@ namespace QuaneLin.DLP.Dialogs {
         /// </summary>
         public static DialogResult Execute(IWin32Window owner, out string description)
         {
-            var form = new EnterDescriptionForm();
-
-            var DialogResult = form.ShowDialog(owner);
-            description = (DialogResult == DialogResult.OK ? form.teDescription.Text : string.Empty);
-            return DialogResult;
+            using (var form = new EnterDescriptionForm())
+            {
+                var DialogResult = form.ShowDialog(owner);
+                description = (DialogResult == DialogResult.OK ? form.teDescription.Text : string.Empty);
+                return DialogResult;
+            }
         }
     }
 }
