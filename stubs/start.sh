@@ -11,7 +11,7 @@ export PATH="$top/stubs/explorer:$PATH"
 if [ "$1" = logging ]; then
     exec mono "$top/stubs/LoggingApplication/bin/Debug/net48/LoggingApplication.exe"
 fi
-bin="$top/002_QuaneLinDLP/bin/Debug/net48"
+bin="$top/QuaneLin.DLP/bin/Debug/net48"
 if [ ! -x "$bin/DLP" ]; then
     runtime=$(readlink -f "$(command -v mono)")
     ln -f "$runtime" "$bin/DLP" 2>/dev/null || cp "$runtime" "$bin/DLP"

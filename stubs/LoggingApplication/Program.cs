@@ -1,4 +1,4 @@
-// Stand-in for an application that logs to DLP, and an example of 001_QuaneLinDLPClasses in use.
+// Stand-in for an application that logs to DLP, and an example of QuaneLin.DLPClasses in use.
 // Named shared memory is seen only inside one process under Mono, so this program hosts DLP.exe
 // (DLP's own start, in an application domain of its own on an STA thread, so that DLP keeps its own
 // product name and settings) and writes each line typed on standard input as one message of its
