@@ -104,7 +104,7 @@ namespace QuaneLin.DLP {
     /// Returns false only when no messages are held at all. A session with none still gets an empty
     /// snapshot if other sessions have messages.
     /// </summary>
-    private bool AddSnapshot(int snapshoReason, string description, Guid sessionId) {
+    private bool AddSnapshot(int snapshotReason, string description, Guid sessionId) {
       List<DLPMessage> messagesPart;  // locking action        
       var needUnlock = false;
       try {
@@ -116,13 +116,13 @@ namespace QuaneLin.DLP {
       } finally {
         if(needUnlock) Monitor.Exit(_commonList);
       }
-      var snapshot = new DLPSnapshot { Reason = snapshoReason, DateTime = DateTime.Now, Description = description, Messages = messagesPart, SessionId = sessionId };
-      var needunlock1 = false;
+      var snapshot = new DLPSnapshot { Reason = snapshotReason, DateTime = DateTime.Now, Description = description, Messages = messagesPart, SessionId = sessionId };
+      var needUnlockSnapshots = false;
       try {
-        Monitor.Enter(_snapshots, ref needunlock1);
+        Monitor.Enter(_snapshots, ref needUnlockSnapshots);
         this._snapshots.Add(snapshot);
       } finally {
-        if(needunlock1) Monitor.Exit(_snapshots);
+        if(needUnlockSnapshots) Monitor.Exit(_snapshots);
       }
       return true;
     }
@@ -160,9 +160,9 @@ namespace QuaneLin.DLP {
           using(var stream = this._mmf.CreateViewStream()) {
             var list = new DLPMessageList(stream);
             foreach(var message in list.Messages) {
-              var needunlock2 = false;
+              var needUnlock = false;
               try {
-                Monitor.Enter(_commonList, ref needunlock2);
+                Monitor.Enter(_commonList, ref needUnlock);
                 DLPSessionInfo session;
                 if(this._sessionsInfo.ContainsKey(message.SessionID)) {
                   session = this._sessionsInfo[message.SessionID];
@@ -188,18 +188,18 @@ namespace QuaneLin.DLP {
                 // Only this session's oldest messages are dropped, so the whole list can exceed
                 // the capacity. With 2000 held and a capacity of 2000, one goes and one comes.
                 // After lowering the capacity to 1500, 501 are removed.
-                if(session.MesssagesCount >= Global.CommonListCapacity) {
-                  while(session.MesssagesCount >= Global.CommonListCapacity) {
+                if(session.MessagesCount >= Global.CommonListCapacity) {
+                  while(session.MessagesCount >= Global.CommonListCapacity) {
                     var firstBySession = this._commonList.FirstOrDefault(m => m.SessionID == message.SessionID);
                     this._commonList.Remove(firstBySession);
-                    session.MesssagesCount--;
+                    session.MessagesCount--;
                   }
                 }
                 this._commonList.Add(message);
-                session.MesssagesCount++;
+                session.MessagesCount++;
                 needFireEvent = true;
               } finally {
-                if(needunlock2) Monitor.Exit(_commonList);
+                if(needUnlock) Monitor.Exit(_commonList);
               }
               // Runs after the message is added and the lock is released, so the snapshot includes
               // the message that triggered it.
@@ -226,17 +226,17 @@ namespace QuaneLin.DLP {
       // Handlers must marshal to the UI, and the field must be set before the first tick because
       // it is invoked directly.
       if(needFireEvent) {
-        var needlock3 = false;
+        var needUnlock = false;
         List<DLPMessage> copy;
         List<DLPSessionInfo> newSessions;
         try {
-          Monitor.Enter(_commonList, ref needlock3);
+          Monitor.Enter(_commonList, ref needUnlock);
           copy = new List<DLPMessage>(this._commonList);
           // Sort is creation order, so the newest session comes first.
           newSessions =
               new List<DLPSessionInfo>(this._sessionsInfo.Values.OrderByDescending(s => s.Sort));
         } finally {
-          if(needlock3) Monitor.Exit(_commonList);
+          if(needUnlock) Monitor.Exit(_commonList);
         }
         this.CommonListUpdated(copy, newSessions);
       }
@@ -247,14 +247,14 @@ namespace QuaneLin.DLP {
     /// null.
     /// </summary>
     public string GetLogsFolderForSession(Guid sessionId) {
-      var needunlock3 = false;
+      var needUnlock = false;
       try {
-        Monitor.Enter(_commonList, ref needunlock3);
+        Monitor.Enter(_commonList, ref needUnlock);
         if(!this._sessionsInfo.ContainsKey(sessionId))
           return string.Empty;
         return this._sessionsInfo[sessionId].LogsFolder;
       } finally {
-        if(needunlock3) Monitor.Exit(_commonList);
+        if(needUnlock) Monitor.Exit(_commonList);
       }
     }
 
@@ -272,7 +272,7 @@ namespace QuaneLin.DLP {
   public class DLPSessionInfo {
     public Guid Id { get; set; }
     public string Name { get; set; }
-    public int MesssagesCount { get; set; }
+    public int MessagesCount { get; set; }
     public string LogsFolder { get; set; }
     public int Sort { get; set; }
 

@@ -36,7 +36,7 @@ namespace QuaneLin.DLP
         private bool _isNeedUpdateMessages;
         private bool _isNeedUpdateSnapshots;
 
-        private bool _isSessionsChanding;
+        private bool _isSessionsChanging;
 
         private Font _underlineFont;
 
@@ -322,7 +322,7 @@ namespace QuaneLin.DLP
         {
             // This flag suppresses gvSessions_FocusedRowChanged while the data source and focus
             // are reset. Without it, rebinding would trigger a message reload of its own.
-            _isSessionsChanding = true;
+            _isSessionsChanging = true;
         
             try
             {
@@ -336,7 +336,7 @@ namespace QuaneLin.DLP
             }
             finally
             {
-                _isSessionsChanding = false;
+                _isSessionsChanging = false;
             }
         }
 
@@ -482,7 +482,7 @@ namespace QuaneLin.DLP
                 }
 
 
-                var folderPath = GetLogsFolderForSelectedShanshot();
+                var folderPath = GetLogsFolderForSelectedSnapshot();
 
                 if (string.IsNullOrEmpty(folderPath))
                 {
@@ -513,7 +513,7 @@ namespace QuaneLin.DLP
             }
         }
 
-        private string GetLogsFolderForSelectedShanshot()
+        private string GetLogsFolderForSelectedSnapshot()
         {
             // The session's own log folder is preferred. If there is none, the fallback is the
             // shared resources folder plus "Logs", and if that is also empty, LocalApplicationData
@@ -584,7 +584,7 @@ namespace QuaneLin.DLP
             Close();
         }
 
-        private void notifyIcon_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+        private void notifyIcon_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             // The popup is shown only once the form has a handle. The menu needs it even while the
             // form is hidden in the tray.
@@ -700,7 +700,7 @@ namespace QuaneLin.DLP
 
         private void gvSessions_FocusedRowChanged(object sender, FocusedRowChangedEventArgs e)
         {
-            if (!_isSessionsChanding)
+            if (!_isSessionsChanging)
             {
                 // Switching sessions always requires a rebind, because the lookup key changes.
                 _isNeedUpdateMessages = true;
@@ -1416,7 +1416,7 @@ namespace QuaneLin.DLP
             // MouseUp rather than MouseClick: Mono's NotifyIcon raises no MouseClick any more once the
             // icon was double-clicked (it never clears its double-click flag), and the tray menu is
             // opened on the button's release either way.
-            this.notifyIcon.MouseUp += new System.Windows.Forms.MouseEventHandler(this.notifyIcon_MouseClick);
+            this.notifyIcon.MouseUp += new System.Windows.Forms.MouseEventHandler(this.notifyIcon_MouseUp);
             // 
             // pmTray
             // 

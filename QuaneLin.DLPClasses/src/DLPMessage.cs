@@ -90,18 +90,18 @@ namespace QuaneLin.DLPClasses
                 if (!string.IsNullOrEmpty(Message) && Message.StartsWith(Prefix))
                 {
                     int index = Message.IndexOf(Suffix1, StringComparison.Ordinal);
-                    int Suffix12 = Suffix1.Length;
+                    int suffixLength = Suffix1.Length;
 
                     if (index == -1)
                     {
                         index = Message.IndexOf(Suffix2, StringComparison.Ordinal);
-                        Suffix12 = Suffix2.Length;
+                        suffixLength = Suffix2.Length;
                     }
 
                     // Nothing after the separator means the whole Message is returned rather than
                     // an empty string.
-                    if (index > Prefix.Length && index + Suffix12 < Message.Length)
-                        return Message.Substring(index + Suffix12);
+                    if (index > Prefix.Length && index + suffixLength < Message.Length)
+                        return Message.Substring(index + suffixLength);
                 }
 
                 return Message;

@@ -196,12 +196,12 @@ namespace QuaneLin.DLP.Tests
                 ErrorSnapshot(dlp, Guid.NewGuid());
                 Registry.CurrentUser.DeleteSubKeyTree(key, false);
                 var local = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "DLP");
-                Assert.Equal(local, dlp.Call("GetLogsFolderForSelectedShanshot"));
+                Assert.Equal(local, dlp.Call("GetLogsFolderForSelectedSnapshot"));
                 using (var subKey = Registry.CurrentUser.CreateSubKey(key))
                     subKey.SetValue("SharedResourcesFolder", "/shared/x?y<z>|");
                 try
                 {
-                    Assert.Equal("/shared/x_y_z__/Logs", dlp.Call("GetLogsFolderForSelectedShanshot"));
+                    Assert.Equal("/shared/x_y_z__/Logs", dlp.Call("GetLogsFolderForSelectedSnapshot"));
                     Assert.Equal("/shared/x?y<z>|", Utils.GetSharedResourcesFolder());
                 }
                 finally

@@ -11,9 +11,9 @@ namespace QuaneLin.DLP.Dialogs {
         {
             using (var form = new EnterDescriptionForm())
             {
-                var DialogResult = form.ShowDialog(owner);
-                description = (DialogResult == DialogResult.OK ? form.teDescription.Text : string.Empty);
-                return DialogResult;
+                var result = form.ShowDialog(owner);
+                description = (result == DialogResult.OK ? form.teDescription.Text : string.Empty);
+                return result;
             }
         }
     }
