@@ -71,9 +71,8 @@ namespace QuaneLin.DLP {
     }
 
     public bool AddSnapshot(string description, Guid sessionId) {
-      // Reason 1 is user triggered; ReasonText treats 0 as error detected and any other value as
-      // user triggered.
-      return this.AddSnapshot(1/*      user triggered        */, description, sessionId);
+      // ReasonText treats ByError as error detected and any other value as user triggered.
+      return this.AddSnapshot(Constants.SnapshotReason.ByUserRequest, description, sessionId);
     }
 
     public List<DLPSnapshot> GetSnapshots() {
@@ -204,7 +203,7 @@ namespace QuaneLin.DLP {
               // Runs after the message is added and the lock is released, so the snapshot includes
               // the message that triggered it.
               if(message.Type == Constants.DLPMessageType.Error)
-                this.AddSnapshot(0/*          Error detected                            */, message.Message,
+                this.AddSnapshot(Constants.SnapshotReason.ByError, message.Message,
                     message.SessionID);
             }
             // clean up

@@ -18,7 +18,7 @@ namespace QuaneLin.DLP
             get { return (Messages.Count > 0 ? Messages[0].Tag : string.Empty); }
         }
 
-        public string ReasonText { get { return (Reason == 0 ? Properties.Resources.ERROR_DETECTED : Properties.Resources.USER_TRIGGERED); } }
+        public string ReasonText { get { return (Reason == Constants.SnapshotReason.ByError ? Properties.Resources.ERROR_DETECTED : Properties.Resources.USER_TRIGGERED); } }
         /// <summary>
         /// Yields the day text, then the time, then the short day and date, for example the day
         /// text followed by "14:05:09" and the bracketed date.

@@ -62,7 +62,7 @@ namespace QuaneLin.DLP
             // Saved before the combo is filled and selected, because setting SelectedItem below
             // raises SelectedValueChanged and applies that skin.
             _skinName = Global.GetDefaultSkin();
-            ceSkin.Properties.Items.Add("<None>");
+            ceSkin.Properties.Items.Add(Global.WindowsXPSkinName);
             foreach (DevExpress.Skins.SkinContainer skin in DevExpress.Skins.SkinManager.Default.Skins)
                 ceSkin.Properties.Items.Add(skin.SkinName);
 
