@@ -111,7 +111,7 @@ namespace QuaneLin.DLP {
         // locking section
         if(this._commonList.Count == 0)
           return false;
-        messagesPart = new List<DLPMessage>(this._commonList).Where(m => m.SessionID == sessionId).ToList();
+        messagesPart = this._commonList.Where(m => m.SessionID == sessionId).ToList();
       } finally {
         if(needUnlock) Monitor.Exit(_commonList);
       }

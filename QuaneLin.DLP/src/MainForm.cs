@@ -198,15 +198,15 @@ namespace QuaneLin.DLP
 
         public void OnCommonListUpdated(List<DLPMessage> newMessages, List<DLPSessionInfo> newSessions)
         {
-            this.InvokeEx(new Action<MainForm>(f =>
+            this.InvokeEx(f =>
                 {
-                    // if changes in snapshosts - update
+                    // if changes in snapshots - update
                     var oldSnapshots = _snapshots;
                     _snapshots = _dlpManager.GetSnapshots();
 
                     // Snapshots are refetched on every update, and the grid is rebound only when
-                    // the list differs in length or in the element at some index. Line 217 still
-                    // forces a rebind whenever a session is selected.
+                    // the list differs in length or in the element at some index. A selected session
+                    // still forces a rebind below.
                     _isNeedUpdateSnapshots = !IsSnapshotsListEqual(_snapshots, oldSnapshots);
 
                     UpdateSnapshots();
@@ -233,7 +233,7 @@ namespace QuaneLin.DLP
 
                         UpdateMessages();
                     }
-                }));
+                });
         }
 
         #endregion
@@ -443,8 +443,8 @@ namespace QuaneLin.DLP
 
             if (!ceShowInfoSnapshotMessages.Checked)
             {
-                // The query is materialised here so the snapshot grid holds a fixed list. Line 400
-                // alone would leave a deferred query.
+                // The query is materialised here so the snapshot grid holds a fixed list. The
+                // visibility filter alone would leave a deferred query.
                 messages = messages.Where(m => m.Type != Constants.DLPMessageType.Info).ToList();
             }
 

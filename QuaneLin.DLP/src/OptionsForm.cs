@@ -13,7 +13,7 @@ namespace QuaneLin.DLP
 
 
         /// <summary>
-        /// Возвращает длину буфера
+        /// Returns the buffer length
         /// </summary>
         int? BufferLength
         {
@@ -96,7 +96,7 @@ namespace QuaneLin.DLP
 
             // Only reached after ValidateForm returned empty, so BufferLength has a positive value
             // here and .Value cannot throw.
-            Global.CommonListCapacity = BufferLength.Value; ;
+            Global.CommonListCapacity = BufferLength.Value;
 
             // Setting DialogResult closes the modal dialog. The error path above returns without
             // it, so the form stays open.

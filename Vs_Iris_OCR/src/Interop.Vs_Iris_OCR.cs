@@ -38,8 +38,6 @@ namespace Vs_Iris_OCR {
 		// looks up the connection point for the event interface and prepares the sink helper list
 		private void Init()
 		{
-			IConnectionPoint tmpConnectionPoint = null;
-
 			// The event interface IID is given as raw bytes in the layout Guid(byte[]) expects,
 			// where the first three groups are little-endian. It must name the same interface as
 			// the ComSourceInterfaces entry on vs_irisClass, or no connection point will match.
@@ -48,8 +46,7 @@ namespace Vs_Iris_OCR {
 
 			// If the object has no connection point for this IID, the failing HRESULT is raised as
 			// a COMException, and the sink list below is never created.
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmpEventsGuid, out tmpConnectionPoint);
-			m_ConnectionPoint = (IConnectionPoint)tmpConnectionPoint;
+			m_ConnectionPointContainer.FindConnectionPoint(ref tmpEventsGuid, out m_ConnectionPoint);
 			// The sink list is created only after the connection point lookup succeeds, so code
 			// that finds it non-null can assume m_ConnectionPoint is set.
 			m_aEventSinkHelpers = new ArrayList();
